@@ -470,6 +470,17 @@ namespace phMeter
                 toolStripButtonRecord.ToolTipText = "Начать запись регистрограммы";
             }
         }
+        private void toolStripButtonSave_Click(object sender, EventArgs e)
+        {
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                // One line per point: minutes since recording started, tab, pH as the toolbar box shows it.
+                StreamWriter sw = new StreamWriter(saveFileDialog.FileName, false, Encoding.UTF8);
+                foreach (PointPair p in aList)
+                    sw.WriteLine(p.X.ToString() + "\t" + p.Y.ToString("f2"));
+                sw.Close();
+            }
+        }
         private void toolStripButtonMeasure_Click(object sender, EventArgs e)
         {
             if (toolStripButtonMeasure.Checked)
