@@ -283,10 +283,8 @@ namespace Calibration
                          else i0 = if0;
                 }
             }
-            // Reached only if two points share the same t; the interval is never empty otherwise,
-            // so this mostly guards nothing after the bracketing above. Equal t values would still
-            // divide by zero on the next line, giving NaN or infinity.
-            if (i1 == i0) return _phPointCol[i1].ph;
+            // Two points that share the same t would divide by zero on the next line.
+            if (_phPointCol[i1].t == _phPointCol[i0].t) return _phPointCol[i1].ph;
             // Linear interpolation between the bracketing points, also used to extrapolate outside
             // the range from the first or last pair. Example: points (20, 4.00) and (30, 4.02), t
             // = 25 gives 4.00 + 0.02 * 5 / 10 = 4.01.
@@ -321,9 +319,8 @@ namespace Calibration
                     else i0 = if0;
                 }
             }
-            if (i1 == i0) return _calPointCol[i1].code;
-            // Same linear interpolation and extrapolation as ph(t), on code instead of pH. Two
-            // calibration points at equal t divide by zero.
+            if (_calPointCol[i1].t == _calPointCol[i0].t) return _calPointCol[i1].code;
+            // Same linear interpolation and extrapolation as ph(t), on code instead of pH.
             return _calPointCol[i0].code + (_calPointCol[i1].code - _calPointCol[i0].code) * (t - _calPointCol[i0].t) / (_calPointCol[i1].t - _calPointCol[i0].t);
         }
         //-------------------
@@ -457,8 +454,7 @@ namespace Calibration
                 if (sb.calPointCol.Count > 0)
                     _codePHPointCol.Add(new CodePHPoint(sb.code(at), sb.ph(at)));
             }
-            // Sorted by code, not by pH, because the search below looks up by code. If two buffers
-            // give the same code at this temperature, the division on the last line is by zero.
+            // Sorted by code, not by pH, because the search below looks up by code.
             _codePHPointCol.Sort();
             //-----------------
             if (_codePHPointCol.Count <= 0) return 0.0;
@@ -480,7 +476,8 @@ namespace Calibration
                         else i0 = if0;
                     }
                 }
-            if (i1 == i0) return _codePHPointCol[i1].ph;
+            // Two buffers that give the same code at this temperature would divide by zero below.
+            if (_codePHPointCol[i1].code == _codePHPointCol[i0].code) return _codePHPointCol[i1].ph;
             // Example: buffers give (code 100, pH 4.0) and (code 300, pH 7.0); acode 200 gives 4.0
             // + 3.0 * 100 / 200 = 5.5.
             return _codePHPointCol[i0].ph + (_codePHPointCol[i1].ph - _codePHPointCol[i0].ph) * (acode - _codePHPointCol[i0].code) / (_codePHPointCol[i1].code - _codePHPointCol[i0].code);

@@ -612,6 +612,7 @@ namespace phMeter
                     }
                     else overPoint = false;
                 }
+                else overPoint = false;
             }
             else
             {
