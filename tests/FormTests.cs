@@ -269,9 +269,9 @@ public class FormTests : IDisposable
             Find<TextBox>(f, "textBoxName").Text = "Тест";
             Find<NumericUpDown>(f, "numericUpDownPhRef").Value = 5.5m;
             DataGridView grid = Find<DataGridView>(f, "dataGridViewPH");
-            grid.Rows.Add(10.0, 5.4);
-            grid.Rows.Add(30.0, 5.6);
-            grid.Rows.Add(20.0, 5.5);
+            grid.Rows.Add("10", "5.4");
+            grid.Rows.Add("30", "5.6");
+            grid.Rows.Add("20", "5.5");
             Find<Button>(f, "buttonOK").PerformClick();
         });
         Item("toolStripButtonNewStBuf").PerformClick();

@@ -39,9 +39,9 @@ namespace Calibration
             // comboBoxStBuf
             // 
             this.comboBoxStBuf.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxStBuf.Location = new System.Drawing.Point(110, 12);
+            this.comboBoxStBuf.Location = new System.Drawing.Point(120, 12);
             this.comboBoxStBuf.Name = "comboBoxStBuf";
-            this.comboBoxStBuf.Size = new System.Drawing.Size(330, 21);
+            this.comboBoxStBuf.Size = new System.Drawing.Size(320, 21);
             this.comboBoxStBuf.TabIndex = 0;
             // 
             // labelT
@@ -54,7 +54,7 @@ namespace Calibration
             // numericUpDownT
             // 
             this.numericUpDownT.DecimalPlaces = 2;
-            this.numericUpDownT.Location = new System.Drawing.Point(110, 39);
+            this.numericUpDownT.Location = new System.Drawing.Point(120, 39);
             this.numericUpDownT.Minimum = new decimal(new int[] { 55, 0, 0, -2147483648 });
             this.numericUpDownT.Maximum = new decimal(new int[] { 125, 0, 0, 0 });
             this.numericUpDownT.Name = "numericUpDownT";
@@ -70,7 +70,7 @@ namespace Calibration
             // 
             // numericUpDownCode
             // 
-            this.numericUpDownCode.Location = new System.Drawing.Point(110, 65);
+            this.numericUpDownCode.Location = new System.Drawing.Point(120, 65);
             this.numericUpDownCode.Maximum = new decimal(new int[] { 1023, 0, 0, 0 });
             this.numericUpDownCode.Name = "numericUpDownCode";
             this.numericUpDownCode.Size = new System.Drawing.Size(80, 20);

@@ -39,9 +39,9 @@ namespace Calibration
             // 
             // textBoxName
             // 
-            this.textBoxName.Location = new System.Drawing.Point(110, 12);
+            this.textBoxName.Location = new System.Drawing.Point(120, 12);
             this.textBoxName.Name = "textBoxName";
-            this.textBoxName.Size = new System.Drawing.Size(250, 20);
+            this.textBoxName.Size = new System.Drawing.Size(240, 20);
             this.textBoxName.TabIndex = 0;
             // 
             // labelPhRef
@@ -54,7 +54,7 @@ namespace Calibration
             // numericUpDownPhRef
             // 
             this.numericUpDownPhRef.DecimalPlaces = 2;
-            this.numericUpDownPhRef.Location = new System.Drawing.Point(110, 38);
+            this.numericUpDownPhRef.Location = new System.Drawing.Point(120, 38);
             this.numericUpDownPhRef.Maximum = new decimal(new int[] { 14, 0, 0, 0 });
             this.numericUpDownPhRef.Name = "numericUpDownPhRef";
             this.numericUpDownPhRef.Size = new System.Drawing.Size(80, 20);

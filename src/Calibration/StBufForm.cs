@@ -40,7 +40,7 @@ namespace Calibration
                 foreach (DataGridViewRow row in dataGridViewPH.Rows)
                 {
                     if (row.Cells[0].Value != null && row.Cells[1].Value != null)
-                        col.Add(new StBufPHPoint((double)row.Cells[0].Value, (double)row.Cells[1].Value));
+                        col.Add(new StBufPHPoint(Convert.ToDouble(row.Cells[0].Value), Convert.ToDouble(row.Cells[1].Value)));
                 }
                 return col;
             }
