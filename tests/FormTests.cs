@@ -72,6 +72,18 @@ public class FormTests : IDisposable
         return (T)parent.Controls.Find(name, true)[0];
     }
 
+    /// <summary>
+    /// Mono's SaveFileDialog: the file name typed, then its Save or Cancel button
+    /// </summary>
+    private static void AnswerSaveAs(string path, string button)
+    {
+        Answer("Save As", f =>
+        {
+            f.Controls.OfType<ComboBox>().ElementAt(1).Text = path;
+            f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+        });
+    }
+
     private ToolStripItem Item(string name) { return Find<ToolStrip>(form, "toolStrip").Items[name]; }
     private string Status { get { return Find<StatusStrip>(form, "statusStrip1").Items[0].Text; } }
     private string PH { get { return Item("toolStripTextBoxPH").Text; } }
@@ -187,22 +199,14 @@ public class FormTests : IDisposable
         Until(() => trace.Count >= 2);
         Item("toolStripButtonRecord").PerformClick();
         string path = Path.Combine(dir, "trace.txt");
-        Answer("Save As", f =>
-        {
-            f.Controls.OfType<ComboBox>().ElementAt(1).Text = path;
-            f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-        });
+        AnswerSaveAs(path, "Save");
         Item("toolStripButtonSave").PerformClick();
         string[] lines = File.ReadAllLines(path);
         Assert.Equal(trace.Count, lines.Length);
         for (int i = 0; i < lines.Length; i++)
             Assert.Equal(trace[i].X.ToString() + "\t6.84", lines[i]);
         File.Delete(path);
-        Answer("Save As", f =>
-        {
-            f.Controls.OfType<ComboBox>().ElementAt(1).Text = path;
-            f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
-        });
+        AnswerSaveAs(path, "Cancel");
         Item("toolStripButtonSave").PerformClick();
         Assert.False(File.Exists(path));
     }
