@@ -207,8 +207,19 @@ namespace phMeter
 
                 sr = new StreamReader(path, Encoding.UTF8);
                 xs = new XmlSerializer(typeof(Calibration.StBufferCollection));
-                stBufCol = (Calibration.StBufferCollection)xs.Deserialize(sr);
-                sr.Close();
+                try
+                {
+                    stBufCol = (Calibration.StBufferCollection)xs.Deserialize(sr);
+                }
+                catch (InvalidOperationException ex)
+                {
+                    MessageBox.Show("Ошибка в файле с калибровочными данными \"StBufCol.xml\":\r\n" + ex.Message, "Нет калибровочных данных", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    stBufCol = new Calibration.StBufferCollection();
+                }
+                finally
+                {
+                    sr.Close();
+                }
             }
             else
             {
@@ -224,8 +235,14 @@ namespace phMeter
             XmlSerializer xs = new XmlSerializer(stBufCol.GetType());
             // The file is overwritten rather than appended to.
             StreamWriter sw = new StreamWriter(path, false, Encoding.UTF8);
-            xs.Serialize(sw, stBufCol);
-            sw.Close();
+            try
+            {
+                xs.Serialize(sw, stBufCol);
+            }
+            finally
+            {
+                sw.Close();
+            }
         }
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
@@ -381,9 +398,9 @@ namespace phMeter
             ph = stBufCol.ph(t0, d);
             toolStripTextBoxPH.Text = ph.ToString("f2");
             TimeSpan ts = DateTime.Now - tim0;
-            // Minutes since recording started, built from hours, minutes, seconds and
+            // Minutes since recording started, built from days, hours, minutes, seconds and
             // milliseconds. For example, 1 h 2 min 30.5 s gives 62.508.
-            double min = (double)ts.Hours * 60 + (double)ts.Minutes + (((double)ts.Seconds + (double)ts.Milliseconds * 0.001) / 60);
+            double min = (double)ts.Days * 24 * 60 + (double)ts.Hours * 60 + (double)ts.Minutes + (((double)ts.Seconds + (double)ts.Milliseconds * 0.001) / 60);
             if (toolStripButtonRecord.Checked)
             {
                 aList.Add(min, ph);
@@ -406,7 +423,7 @@ namespace phMeter
             if (toolStripButtonMeasure.Checked)
             {
                 TimeSpan tsd = DateTime.Now - timM0;
-                str += "; Время текущего измерения = " + tsd.Minutes.ToString() + ":" + tsd.Seconds.ToString();
+                str += "; Время текущего измерения = " + ((int)tsd.TotalMinutes).ToString() + ":" + tsd.Seconds.ToString();
             }
             // While the mouse is over the calibration chart on another tab, the mouse-move readout
             // stays in the status bar instead of being overwritten here.
@@ -476,9 +493,15 @@ namespace phMeter
             {
                 // One line per point: minutes since recording started, tab, pH as the toolbar box shows it.
                 StreamWriter sw = new StreamWriter(saveFileDialog.FileName, false, Encoding.UTF8);
-                foreach (PointPair p in aList)
-                    sw.WriteLine(p.X.ToString() + "\t" + p.Y.ToString("f2"));
-                sw.Close();
+                try
+                {
+                    foreach (PointPair p in aList)
+                        sw.WriteLine(p.X.ToString() + "\t" + p.Y.ToString("f2"));
+                }
+                finally
+                {
+                    sw.Close();
+                }
             }
         }
         private void toolStripButtonMeasure_Click(object sender, EventArgs e)
