@@ -122,10 +122,8 @@ namespace Calibration
         /// </summary>
         public override string ToString()
         {
-            string s;
             // Code shown with no decimals here, while StBuffer.ToString shows it with two.
-            s = "[" + _t.ToString("f2") + ", " + _code.ToString("f0") + ", " + _ph.ToString("f2") + "]";
-            return s;
+            return "[" + _t.ToString("f2") + ", " + _code.ToString("f0") + ", " + _ph.ToString("f2") + "]";
         }
         //-------------------------------------------
         #endregion

@@ -391,7 +391,7 @@ namespace phMeter
                 // This is the rounded mean of the 50 ms samples taken since the last tick, about
                 // 20 of them. For example, dSum = 7005 and iSum = 20 give 350.25 + 0.5, truncated
                 // to 350. With no samples, d keeps its previous value.
-                d = (int)((double)dSum / (double)iSum + 0.5);
+                d = (int)((double)dSum / iSum + 0.5);
                 iSum = 0;
                 dSum = 0;
             }
@@ -400,7 +400,7 @@ namespace phMeter
             TimeSpan ts = DateTime.Now - tim0;
             // Minutes since recording started, built from days, hours, minutes, seconds and
             // milliseconds. For example, 1 h 2 min 30.5 s gives 62.508.
-            double min = (double)ts.Days * 24 * 60 + (double)ts.Hours * 60 + (double)ts.Minutes + (((double)ts.Seconds + (double)ts.Milliseconds * 0.001) / 60);
+            double min = ts.Days * 24 * 60 + ts.Hours * 60 + ts.Minutes + (ts.Seconds + ts.Milliseconds * 0.001) / 60;
             if (toolStripButtonRecord.Checked)
             {
                 aList.Add(min, ph);
@@ -436,7 +436,7 @@ namespace phMeter
 
             dev.OWReset();
             dev.OWCommand(0xBE, 0);
-            ushort st = (ushort)dev.OWReadByte();
+            ushort st = dev.OWReadByte();
             st |= (ushort)(dev.OWReadByte() << 8);
             bool sign = (st & 0x1000) != 0;
             // The reading is two's complement with bit 12 taken as the sign. 65536 - st gives the
@@ -450,7 +450,7 @@ namespace phMeter
                         + ((st & 4) != 0 ? 0.25 : 0)
                         + ((st & 2) != 0 ? 0.125 : 0)
                         + ((st & 1) != 0 ? 0.0625 : 0);
-            t0 = (double)(st >> 4) + dSt;
+            t0 = (st >> 4) + dSt;
             if (sign) t0 = -t0;
         } // timer750ms_Tick
         private void timer50ms_Tick(object sender, EventArgs e)
@@ -566,8 +566,7 @@ namespace phMeter
             // only while they point at a calibration point.
             if (!overPoint) return;
             // Add new items to the context menu
-            ToolStripMenuItem item = null;
-            item = new ToolStripMenuItem();
+            ToolStripMenuItem item = new ToolStripMenuItem();
             item.Name = "deleteCurve";
             item.Tag = "deleteCurve";
             item.Text = "Удалить весь буфер";
